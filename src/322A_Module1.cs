@@ -40,6 +40,27 @@ namespace Reporting
 
         public void Load(List<InterpretedData> d)
         {
+            Count = 0;
+            Total = 0.0;
+            Minimum = 0.0;
+            Maximum = 0.0;
+            foreach (InterpretedData data in d)
+            {
+                if (!data.bValue)
+                {
+                    continue;
+                }
+                Minimum = Count == 0 ? data.Value : Math.Min(Minimum, data.Value);
+                Maximum = Count == 0 ? data.Value : Math.Max(Maximum, data.Value);
+                Total += data.Value;
+                Count++;
+            }
+            Average = Count > 0 ? Total / Count : 0.0;
+            HasCount = true;
+            HasTotal = true;
+            HasAverage = Count > 0;
+            HasMinimum = Count > 0;
+            HasMaximum = Count > 0;
         }
     }
 }
@@ -86,62 +107,94 @@ namespace VALVAVIO
         /// </summary>
         public static int CompareByNumberAsc(InterpretedData obj1, InterpretedData obj2)
         {
+            if (obj1.Number != obj2.Number)
+            {
+                return obj1.Number.CompareTo(obj2.Number);
+            }
             return 0;
         }
 
         public static int CompareByNumberDesc(InterpretedData obj1, InterpretedData obj2)
         {
-            return 0;
+            return CompareByNumberAsc(obj2, obj1);
         }
 
         public static int CompareByValueAsc(InterpretedData obj1, InterpretedData obj2)
         {
+            if (obj1.Value != obj2.Value)
+            {
+                return obj1.Value.CompareTo(obj2.Value);
+            }
             return 0;
         }
 
         public static int CompareByValueDesc(InterpretedData obj1, InterpretedData obj2)
         {
-            return 0;
+            return CompareByValueAsc(obj2, obj1);
         }
 
         public static int CompareByDateAsc(InterpretedData obj1, InterpretedData obj2)
         {
+            if (obj1.Date != obj2.Date)
+            {
+                return obj1.Date.CompareTo(obj2.Date);
+            }
             return 0;
         }
 
         public static int CompareByDateDesc(InterpretedData obj1, InterpretedData obj2)
         {
-            return 0;
+            return CompareByDateAsc(obj2, obj1);
         }
 
         public static int CompareByTimeAsc(InterpretedData obj1, InterpretedData obj2)
         {
+            if (obj1.Hours != obj2.Hours)
+            {
+                return obj1.Hours.CompareTo(obj2.Hours);
+            }
+            if (obj1.Minutes != obj2.Minutes)
+            {
+                return obj1.Minutes.CompareTo(obj2.Minutes);
+            }
+            if (obj1.Seconds != obj2.Seconds)
+            {
+                return obj1.Seconds.CompareTo(obj2.Seconds);
+            }
             return 0;
         }
 
         public static int CompareByTimeDesc(InterpretedData obj1, InterpretedData obj2)
         {
-            return 0;
+            return CompareByTimeAsc(obj2, obj1);
         }
 
         public static int CompareByGradingAsc(InterpretedData obj1, InterpretedData obj2)
         {
+            if (obj1.Grading != obj2.Grading)
+            {
+                return obj1.Grading.CompareTo(obj2.Grading);
+            }
             return 0;
         }
 
         public static int CompareByGradingDesc(InterpretedData obj1, InterpretedData obj2)
         {
-            return 0;
+            return CompareByGradingAsc(obj2, obj1);
         }
 
         public static int CompareByRangeAsc(InterpretedData obj1, InterpretedData obj2)
         {
+            if (obj1.Range != obj2.Range)
+            {
+                return obj1.Range.CompareTo(obj2.Range);
+            }
             return 0;
         }
 
         public static int CompareByRangeDesc(InterpretedData obj1, InterpretedData obj2)
         {
-            return 0;
+            return CompareByRangeAsc(obj2, obj1);
         }
     }
 
@@ -180,27 +233,75 @@ namespace VALVAVIO
 
         public static string GradingToText(GlobalGrading _grading)
         {
+            switch (_grading)
+            {
+                case GlobalGrading.A:
+                    return "dBA";
+                case GlobalGrading.C:
+                    return "dBC";
+            }
             return null;
         }
 
         public static string RangeToText(GlobalRange _range)
         {
+            switch (_range)
+            {
+                case GlobalRange.Low:
+                    return "Low";
+                case GlobalRange.Middle:
+                    return "Middle";
+                case GlobalRange.High:
+                    return "High";
+                case GlobalRange.Auto:
+                    return "Auto";
+            }
             return null;
         }
 
         public static string SampleRateToText(GlobalSampleRate _rate)
         {
+            switch (_rate)
+            {
+                case GlobalSampleRate.Rate0_5s:
+                    return "0.5 s";
+                case GlobalSampleRate.Rate1s:
+                    return "1 s";
+                case GlobalSampleRate.Rate2s:
+                    return "2 s";
+                case GlobalSampleRate.Rate5s:
+                    return "5 s";
+                case GlobalSampleRate.Rate10s:
+                    return "10 s";
+                case GlobalSampleRate.Rate60s:
+                    return "60 s";
+            }
             return null;
         }
 
         public static double SampleRateToSecond(GlobalSampleRate _rate)
         {
+            switch (_rate)
+            {
+                case GlobalSampleRate.Rate0_5s:
+                    return 0.5;
+                case GlobalSampleRate.Rate1s:
+                    return 1;
+                case GlobalSampleRate.Rate2s:
+                    return 2;
+                case GlobalSampleRate.Rate5s:
+                    return 5;
+                case GlobalSampleRate.Rate10s:
+                    return 10;
+                case GlobalSampleRate.Rate60s:
+                    return 60;
+            }
             return 0.0;
         }
 
         public static int CalcCount(int duration, GlobalSampleRate rate)
         {
-            return 0;
+            return (int)Math.Floor(duration / SampleRateToSecond(rate));
         }
     }
 
