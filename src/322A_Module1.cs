@@ -69,6 +69,8 @@ namespace VALVAVIO
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
 
     public class InterpretedData
     {
@@ -261,40 +263,19 @@ namespace VALVAVIO
 
         public static string SampleRateToText(GlobalSampleRate _rate)
         {
-            switch (_rate)
+            if (SampleRateToSecond(_rate) > 0.0)
             {
-                case GlobalSampleRate.Rate0_5s:
-                    return "0.5 s";
-                case GlobalSampleRate.Rate1s:
-                    return "1 s";
-                case GlobalSampleRate.Rate2s:
-                    return "2 s";
-                case GlobalSampleRate.Rate5s:
-                    return "5 s";
-                case GlobalSampleRate.Rate10s:
-                    return "10 s";
-                case GlobalSampleRate.Rate60s:
-                    return "60 s";
+                return SampleRateToSecond(_rate).ToString(CultureInfo.InvariantCulture) + " s";
             }
             return null;
         }
 
         public static double SampleRateToSecond(GlobalSampleRate _rate)
         {
-            switch (_rate)
+            double[] seconds = { 0.5, 1.0, 2.0, 5.0, 10.0, 60.0 };
+            if (_rate >= GlobalSampleRate.Rate0_5s && _rate <= GlobalSampleRate.Rate60s)
             {
-                case GlobalSampleRate.Rate0_5s:
-                    return 0.5;
-                case GlobalSampleRate.Rate1s:
-                    return 1;
-                case GlobalSampleRate.Rate2s:
-                    return 2;
-                case GlobalSampleRate.Rate5s:
-                    return 5;
-                case GlobalSampleRate.Rate10s:
-                    return 10;
-                case GlobalSampleRate.Rate60s:
-                    return 60;
+                return seconds[(int)_rate];
             }
             return 0.0;
         }
@@ -319,66 +300,163 @@ namespace VALVAVIO
 
         public MSession()
         {
+            _values = new List<InterpretedData>();
+            _guid = System.Guid.NewGuid().ToString("N");
+            _changed = true;
         }
 
         public MSession(GlobalGrading _g, GlobalRange _r, DateTime _d)
+            : this()
         {
+            _grading = _g;
+            _range = _r;
+            _timestamp = _d;
         }
 
         public GlobalGrading Grading
         {
-            get { return default(GlobalGrading); }
-            set { }
+            get { return _grading; }
+            set { _grading = value; }
         }
 
         public GlobalRange Range
         {
-            get { return default(GlobalRange); }
-            set { }
+            get { return _range; }
+            set { _range = value; }
         }
 
         public GlobalSampleRate SampleRate
         {
-            get { return default(GlobalSampleRate); }
-            set { }
+            get { return _sampleRate; }
+            set { _sampleRate = value; }
         }
 
         public DateTime Timestamp
         {
-            get { return default(DateTime); }
-            set { }
+            get { return _timestamp; }
+            set { _timestamp = value; }
         }
 
         public string Guid
         {
-            get { return null; }
+            get { return _guid; }
         }
 
         public bool Changed
         {
-            get { return true; }
-            set { }
+            get { return _changed; }
+            set { _changed = value; }
         }
 
         public string Filename
         {
-            get { return null; }
-            set { }
+            get { return _filename; }
+            set { _filename = value; }
         }
 
         public int DataLoggerSampleRate
         {
-            get { return 0; }
-            set { }
+            get { return _dataLoggerSampleRate; }
+            set { _dataLoggerSampleRate = value; }
         }
 
         public bool LoadData(string filename)
         {
+            try
+            {
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(filename)))
+                {
+                    if (reader.ReadString() != VALVAVIO_Globals.PROJECT_GUID)
+                    {
+                        return false;
+                    }
+                    _guid = reader.ReadString();
+                    _grading = (GlobalGrading)reader.ReadInt32();
+                    _range = (GlobalRange)reader.ReadInt32();
+                    _sampleRate = (GlobalSampleRate)reader.ReadInt32();
+                    _timestamp = DateTime.FromBinary(reader.ReadInt64());
+                    _dataLoggerSampleRate = reader.ReadInt32();
+                    int count = reader.ReadInt32();
+                    _values = new List<InterpretedData>();
+                    for (int i = 0; i < count; i++)
+                    {
+                        InterpretedData data = new InterpretedData();
+                        data.bReady = reader.ReadBoolean();
+                        data.Number = reader.ReadInt32();
+                        data.Grading = (GlobalGrading)reader.ReadInt32();
+                        data.bGrading = reader.ReadBoolean();
+                        data.Range = (GlobalRange)reader.ReadInt32();
+                        data.bRange = reader.ReadBoolean();
+                        data.SpeedMode = (GlobalSpeedMode)reader.ReadInt32();
+                        data.bSpeedMode = reader.ReadBoolean();
+                        data.MinMaxMode = (GlobalMinMaxMode)reader.ReadInt32();
+                        data.bMinMaxMode = reader.ReadBoolean();
+                        data.OverUnderMode = (GlobalOverUnderMode)reader.ReadInt32();
+                        data.bOverUnderMode = reader.ReadBoolean();
+                        data.Hours = reader.ReadByte();
+                        data.Minutes = reader.ReadByte();
+                        data.Seconds = reader.ReadByte();
+                        data.Date = DateTime.FromBinary(reader.ReadInt64());
+                        data.bTime = reader.ReadBoolean();
+                        data.Value = reader.ReadDouble();
+                        data.bValue = reader.ReadBoolean();
+                        _values.Add(data);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            _filename = filename;
+            _changed = false;
             return true;
         }
 
         public bool SaveData(string filename)
         {
+            try
+            {
+                using (BinaryWriter writer = new BinaryWriter(File.Create(filename)))
+                {
+                    writer.Write(VALVAVIO_Globals.PROJECT_GUID);
+                    writer.Write(_guid);
+                    writer.Write((int)_grading);
+                    writer.Write((int)_range);
+                    writer.Write((int)_sampleRate);
+                    writer.Write(_timestamp.ToBinary());
+                    writer.Write(_dataLoggerSampleRate);
+                    writer.Write(_values.Count);
+                    foreach (InterpretedData data in _values)
+                    {
+                        writer.Write(data.bReady);
+                        writer.Write(data.Number);
+                        writer.Write((int)data.Grading);
+                        writer.Write(data.bGrading);
+                        writer.Write((int)data.Range);
+                        writer.Write(data.bRange);
+                        writer.Write((int)data.SpeedMode);
+                        writer.Write(data.bSpeedMode);
+                        writer.Write((int)data.MinMaxMode);
+                        writer.Write(data.bMinMaxMode);
+                        writer.Write((int)data.OverUnderMode);
+                        writer.Write(data.bOverUnderMode);
+                        writer.Write(data.Hours);
+                        writer.Write(data.Minutes);
+                        writer.Write(data.Seconds);
+                        writer.Write(data.Date.ToBinary());
+                        writer.Write(data.bTime);
+                        writer.Write(data.Value);
+                        writer.Write(data.bValue);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            _filename = filename;
+            _changed = false;
             return true;
         }
 
@@ -388,6 +466,29 @@ namespace VALVAVIO
         /// </summary>
         public bool ExportData(string filename, MITEZA_GLOBALS_001.GlobalDateFormat dtfmt, MITEZA_GLOBALS_001.GlobalTimeFormat tmfmt, string delimiter = ";")
         {
+            string[] dateFormats = { "dd.MM.yyyy", "MM/dd/yyyy", "yyyy-MM-dd" };
+            string[] timeFormats = { "HH:mm:ss", "hh:mm:ss tt" };
+            try
+            {
+                using (StreamWriter writer = new StreamWriter(filename))
+                {
+                    writer.WriteLine(string.Join(delimiter, "No", "Date", "Time", "Value", "Grading", "Range"));
+                    foreach (InterpretedData data in _values)
+                    {
+                        DateTime time = DateTime.MinValue.Add(new TimeSpan(data.Hours, data.Minutes, data.Seconds));
+                        writer.WriteLine(string.Join(delimiter, data.Number.ToString(CultureInfo.InvariantCulture),
+                            data.bTime ? data.Date.ToString(dateFormats[(int)dtfmt], CultureInfo.InvariantCulture) : "",
+                            data.bTime ? time.ToString(timeFormats[(int)tmfmt], CultureInfo.InvariantCulture) : "",
+                            data.bValue ? data.Value.ToString(CultureInfo.InvariantCulture) : "",
+                            data.bGrading ? VALVAVIO_Globals.GradingToText(data.Grading) : "",
+                            data.bRange ? VALVAVIO_Globals.RangeToText(data.Range) : ""));
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
             return true;
         }
 
@@ -397,42 +498,58 @@ namespace VALVAVIO
         /// </summary>
         public static int CompareByDateAsc(MSession obj1, MSession obj2)
         {
+            if (obj1._timestamp.Date != obj2._timestamp.Date)
+            {
+                return obj1._timestamp.Date.CompareTo(obj2._timestamp.Date);
+            }
             return 0;
         }
 
         public static int CompareByDateDesc(MSession obj1, MSession obj2)
         {
-            return 0;
+            return CompareByDateAsc(obj2, obj1);
         }
 
         public static int CompareByTimeAsc(MSession obj1, MSession obj2)
         {
+            if (obj1._timestamp.TimeOfDay != obj2._timestamp.TimeOfDay)
+            {
+                return obj1._timestamp.TimeOfDay.CompareTo(obj2._timestamp.TimeOfDay);
+            }
             return 0;
         }
 
         public static int CompareByTimeDesc(MSession obj1, MSession obj2)
         {
-            return 0;
+            return CompareByTimeAsc(obj2, obj1);
         }
 
         public static int CompareByGradingAsc(MSession obj1, MSession obj2)
         {
+            if (obj1._grading != obj2._grading)
+            {
+                return obj1._grading.CompareTo(obj2._grading);
+            }
             return 0;
         }
 
         public static int CompareByGradingDesc(MSession obj1, MSession obj2)
         {
-            return 0;
+            return CompareByGradingAsc(obj2, obj1);
         }
 
         public static int CompareByRangeAsc(MSession obj1, MSession obj2)
         {
+            if (obj1._range != obj2._range)
+            {
+                return obj1._range.CompareTo(obj2._range);
+            }
             return 0;
         }
 
         public static int CompareByRangeDesc(MSession obj1, MSession obj2)
         {
-            return 0;
+            return CompareByRangeAsc(obj2, obj1);
         }
     }
 }

@@ -1,5 +1,5 @@
-// Tests of sorting and summarising readings and of the texts and counts of settings.
 using System.Collections.Generic;
+using System.Globalization;
 using Reporting;
 using VALVAVIO;
 using Xunit;
@@ -8,13 +8,7 @@ public class ReadingTests
 {
     private static InterpretedData Reading(int number, double value, bool bValue, byte hours, byte minutes)
     {
-        InterpretedData data = new InterpretedData();
-        data.Number = number;
-        data.Value = value;
-        data.bValue = bValue;
-        data.Hours = hours;
-        data.Minutes = minutes;
-        return data;
+        return new InterpretedData { Number = number, Value = value, bValue = bValue, Hours = hours, Minutes = minutes };
     }
 
     [Fact]
@@ -41,6 +35,7 @@ public class ReadingTests
     [Fact]
     public void SettingsGiveTexts()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Assert.Equal("dBC", VALVAVIO_Globals.GradingToText(GlobalGrading.C));
         Assert.Equal("Middle", VALVAVIO_Globals.RangeToText(GlobalRange.Middle));
         Assert.Equal("0.5 s", VALVAVIO_Globals.SampleRateToText(GlobalSampleRate.Rate0_5s));
